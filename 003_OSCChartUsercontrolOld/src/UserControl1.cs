@@ -167,9 +167,9 @@ namespace OSCChartUsercontrolOld
              _Annotation10db = new RectangleAnnotation() { MaximumY = -6, MinimumY = -10, MinimumX = 0, MaximumX = 10000, Fill = OxyColors.LightBlue, TextHorizontalAlignment = OxyPlot.HorizontalAlignment.Right, YAxisKey = _yAxisGain.Key, Layer = AnnotationLayer.BelowSeries };
              _AnnotationMore10db = new RectangleAnnotation() { MaximumY = -10, MinimumX = 0, MaximumX = 10000, Fill = OxyColors.LightGreen, TextHorizontalAlignment = OxyPlot.HorizontalAlignment.Right, YAxisKey = _yAxisGain.Key, Layer = AnnotationLayer.BelowSeries };
 
-             // With no slope set, a LinearEquation line is horizontal at Y, here at -180°. The two
-             // bands mark -180 to -150° in blue and -150 to 0° in green.
-             _AnnotationAngle30 = new LineAnnotation() { Type = LineAnnotationType.LinearEquation, Y = -180, MaximumX=10000, Color = OxyColors.LightPink, LineStyle = LineStyle.Solid, YAxisKey = _yAxisPhase.Key };
+             // A horizontal line at -180°. The two bands mark -180 to -150° in blue and -150 to 0°
+             // in green.
+             _AnnotationAngle30 = new LineAnnotation() { Type = LineAnnotationType.Horizontal, Y = -180, MaximumX=10000, Color = OxyColors.LightPink, LineStyle = LineStyle.Solid, YAxisKey = _yAxisPhase.Key };
              _AnnotationAngleIner30 = new RectangleAnnotation() { MaximumY = -150, MinimumY = -180, MinimumX = 0, MaximumX = 10000, Fill = OxyColors.LightBlue, TextHorizontalAlignment = OxyPlot.HorizontalAlignment.Right, YAxisKey = _yAxisPhase.Key, Layer = AnnotationLayer.BelowSeries };
              _AnnotationMore30 = new RectangleAnnotation() { MaximumY = 0, MinimumY = -150, MinimumX = 0, MaximumX = 10000, Fill = OxyColors.LightGreen, TextHorizontalAlignment = OxyPlot.HorizontalAlignment.Right, YAxisKey = _yAxisPhase.Key, Layer = AnnotationLayer.BelowSeries };
 
