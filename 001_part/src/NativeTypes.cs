@@ -43,9 +43,15 @@ internal struct CIewpEdit { }
 
 internal struct CInterfaceModbusRtu { }
 
-/// <summary>The dialog: the hosted chart at 156 and its controls up to the one bound to 4019 at 2721064.</summary>
-[StructLayout(LayoutKind.Sequential, Size = 2721152)]
-internal struct CMechanicalBodeChart { }
+internal struct CMechanicalBodeChart
+{
+    /// <summary>
+    /// The dialog's size, for the host that allocates it: the hosted chart at 156 and the controls
+    /// up to the one bound to 4019 at 2721064. Mono refuses a value type of over 1 MB, so it is
+    /// not the struct's layout size.
+    /// </summary>
+    internal const uint ObjectSize = 2721152;
+}
 
 internal struct COccManager { }
 internal struct COleControlContainer { }
