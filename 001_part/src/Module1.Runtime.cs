@@ -2,7 +2,6 @@ using System;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using System.Security;
-using System.Windows.Forms;
 using Microsoft.VisualC.MFC;
 using OSCChartUsercontrolOld;
 
