@@ -5,15 +5,7 @@ cd "$(dirname "$0")/.."
 dotnet build ChartControls.sln -nologo -v q || exit 1
 runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
 export MONO_IOMAP=all
-# Mono before 6.12 aborts on the function-pointer types in ChartControlOld's module start and
-# exit lists (a metadata fault fixed in 6.12), so its tests run only on a Mono that has the fix.
-leave_out=()
-version=$(mono --version | sed -n '1s/.*version \([0-9.]*\).*/\1/p')
-if [ "$(printf '%s\n' 6.12 "$version" | sort -V | head -n 1)" != 6.12 ]; then
-  echo "Mono $version: ChartControlOld's tests are left out (they need Mono 6.12 or later)"
-  leave_out=(-noclass ChartControls.Tests.MechanicalBodeChartTests)
-fi
-xvfb-run -a mono "$runner" tests/ChartControls.Tests/bin/Debug/net48/ChartControls.Tests.dll -noshadow "${leave_out[@]}" | tee /tmp/chartcontrols-tests.log
+xvfb-run -a mono "$runner" tests/ChartControls.Tests/bin/Debug/net48/ChartControls.Tests.dll -noshadow | tee /tmp/chartcontrols-tests.log
 status=${PIPESTATUS[0]}
 summary=$(grep -o 'Total: [0-9]*, Errors: [0-9]*, Failed: [0-9]*, Skipped: [0-9]*' /tmp/chartcontrols-tests.log | tail -n 1 | tr -dc '0-9 ')
 read -r total errors failed skipped <<< "${summary:-0 1 0 0}"
