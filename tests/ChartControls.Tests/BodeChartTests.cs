@@ -174,6 +174,35 @@ namespace ChartControls.Tests
         }
 
         [Fact]
+        public void MouseZoomsPansAndResetsTheFrequencyAxis()
+        {
+            var chart = Chart(ResonantGain, Flat(15, -90));
+            chart.Size = new System.Drawing.Size(800, 600);
+            var view = (PlotView)chart.Controls.Find("plotView1", true).Single();
+            // Painting lays out the axes, as a shown window does.
+            using (var bitmap = new System.Drawing.Bitmap(view.Width, view.Height))
+            {
+                view.DrawToBitmap(bitmap, view.ClientRectangle);
+            }
+            var axis = view.Model.DefaultXAxis;
+            // A point in the gain pane, the upper half of the plot.
+            var center = new ScreenPoint(view.Width / 2, view.Height / 4);
+
+            view.Controller.HandleMouseWheel(view, new OxyMouseWheelEventArgs { Delta = 120, Position = center });
+            Assert.True(axis.ActualMinimum > 3 && axis.ActualMaximum < 10000);
+            double min = axis.ActualMinimum;
+
+            view.Controller.HandleMouseDown(view, new OxyMouseDownEventArgs { ChangedButton = OxyMouseButton.Left, ClickCount = 1, Position = center });
+            view.Controller.HandleMouseMove(view, new OxyMouseEventArgs { Position = new ScreenPoint(center.X + 100, center.Y) });
+            view.Controller.HandleMouseUp(view, new OxyMouseEventArgs { Position = new ScreenPoint(center.X + 100, center.Y) });
+            Assert.True(axis.ActualMinimum < min);
+
+            view.Controller.HandleMouseDown(view, new OxyMouseDownEventArgs { ChangedButton = OxyMouseButton.Right, ClickCount = 1, Position = center });
+            Assert.Equal(3, axis.ActualMinimum, 6);
+            Assert.Equal(10000, axis.ActualMaximum, 6);
+        }
+
+        [Fact]
         public void LanguageComesFromSettingIni()
         {
             var english = Chart(new double[] { 3, -1 }, new double[] { -100, -120 });
