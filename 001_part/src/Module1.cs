@@ -2310,7 +2310,7 @@ internal partial class Module1
                             IntPtr block = Marshal.ReAllocHGlobal(new IntPtr((void*)begin), new IntPtr((int)(*__pexit_list_size * 4 + 8)));
                             end = (delegate*<void>*)((byte*)block.ToPointer() + ((byte*)end - (byte*)begin));
                             begin = (delegate*<void>*)block.ToPointer();
-                            *__pexit_list_size = *__pexit_list_size + 4;
+                            *__pexit_list_size = *__pexit_list_size + 2;
                         }
                     }
                     *end = func;
