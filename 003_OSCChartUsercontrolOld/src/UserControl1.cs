@@ -447,10 +447,10 @@ namespace OSCChartUsercontrolOld
 
             double target3Db = ptLimit.Y - 3;
 
+            int posIner = pos - 1;
+            int posBigger = pos + 1;
             while (true)
             {
-                int posIner = pos - 1;
-                int posBigger = pos + 1;
                 if (posIner < 0 && posBigger >= _lineGain.Points.Count)
                 {
                     break;
@@ -479,6 +479,8 @@ namespace OSCChartUsercontrolOld
                         return true;
                     }
                 }
+                posIner--;
+                posBigger++;
             }
 
             return bRet;
@@ -701,7 +703,7 @@ namespace OSCChartUsercontrolOld
                 Color = OxyColor.FromRgb(R, G, B),
                 Title = name + "_gain",
                 YAxisKey = _yAxisGain.Key,
-                TrackerFormatString = "Frequency(Hz):{2:0}\r\nPhase(°):{4:0.00}"
+                TrackerFormatString = "Frequency(Hz):{2:0}\r\nGain(dB):{4:0.00}"
             };
       
 
